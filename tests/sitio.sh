@@ -7,7 +7,7 @@ sitio=$!
 trap 'kill $sitio' EXIT
 u=http://localhost:8080/pages
 b='ctl00$body$'
-for i in $(seq 150); do kill -0 $sitio && ! curl -sf $u/Index.aspx > /dev/null && sleep 2; done
+for i in $(seq 150); do kill -0 $sitio && ! curl -sf $u/Index.aspx > /dev/null || break; sleep 2; done
 passed=0
 failed=0
 
