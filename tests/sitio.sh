@@ -36,7 +36,7 @@ check "crear: un ticket válido" "Ticket creado exitosamente." "$(crear 'José P
 check "crear: sin nombre muestra el validador" "<li>El nombre es obligatorio.</li>" "$(crear '' 'Filtro roto')"
 crear 'Ana Ruiz' 'Acuario' > /dev/null
 index=$(curl -s $u/Index.aspx)
-check "listar: el ticket con sus valores" "<td>Jos&#233; Pe&#241;a</td><td>12.345.678-K</td><td>912345678</td><td>Empresa</td><td>Bomba de agua</td>" "$index"
+check "listar: el ticket con sus valores" "<td>Jos&#233; Pe&#241;a</td><td>12.345.678-K</td><td>912345678</td><td>ana@peces.cl</td><td>Empresa</td><td>Bomba de agua</td>" "$index"
 check "listar: el ticket sin nombre no se creó" "Filtro roto" "$index" 1
 r=$(post Index.aspx "__EVENTTARGET=${b}gvTickets\$ctl02\$ctl00")
 check "eliminar: el mensaje" "Ticket eliminado exitosamente." "$r"

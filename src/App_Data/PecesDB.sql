@@ -7,21 +7,22 @@ CREATE TABLE Tickets (
     Nombre NVARCHAR(100) NOT NULL,
     Rut NVARCHAR(12) NOT NULL,
     Telefono NVARCHAR(20) NOT NULL,
+    Email NVARCHAR(254) NOT NULL,
     Clienttype NVARCHAR(20) NOT NULL,
     Nombreproducto NVARCHAR(100) NOT NULL,
     DescriptionProduct NVARCHAR(500) NOT NULL
 )
 GO
 CREATE PROCEDURE sp_InsertarTicket
-    @Nombre NVARCHAR(100), @Rut NVARCHAR(12), @Telefono NVARCHAR(20), @Clienttype NVARCHAR(20),
-    @Nombreproducto NVARCHAR(100), @DescriptionProduct NVARCHAR(500)
+    @Nombre NVARCHAR(100), @Rut NVARCHAR(12), @Telefono NVARCHAR(20), @Email NVARCHAR(254),
+    @Clienttype NVARCHAR(20), @Nombreproducto NVARCHAR(100), @DescriptionProduct NVARCHAR(500)
 AS
-    INSERT INTO Tickets (Nombre, Rut, Telefono, Clienttype, Nombreproducto, DescriptionProduct)
-    VALUES (@Nombre, @Rut, @Telefono, @Clienttype, @Nombreproducto, @DescriptionProduct)
+    INSERT INTO Tickets (Nombre, Rut, Telefono, Email, Clienttype, Nombreproducto, DescriptionProduct)
+    VALUES (@Nombre, @Rut, @Telefono, @Email, @Clienttype, @Nombreproducto, @DescriptionProduct)
 GO
 CREATE PROCEDURE sp_ObtenerTickets
 AS
-    SELECT TicketID, Nombre, Rut, Telefono, Clienttype, Nombreproducto, DescriptionProduct FROM Tickets
+    SELECT TicketID, Nombre, Rut, Telefono, Email, Clienttype, Nombreproducto, DescriptionProduct FROM Tickets
 GO
 CREATE PROCEDURE sp_EliminarTicket
     @TicketID INT

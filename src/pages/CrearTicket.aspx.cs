@@ -33,6 +33,7 @@ namespace Peces.pages
                         cmd.Parameters.AddWithValue("@Nombre", txtNombre.Text);
                         cmd.Parameters.AddWithValue("@Rut", txtRut.Text);
                         cmd.Parameters.AddWithValue("@Telefono", txtTelefono.Text);
+                        cmd.Parameters.AddWithValue("@Email", txtEmail.Text);
                         // This sends the selected value of the drop-down, not its visible text.
                         cmd.Parameters.AddWithValue("@Clienttype", ddlTipoCliente.SelectedValue);
                         cmd.Parameters.AddWithValue("@Nombreproducto", txtNombreProducto.Text);
